@@ -1,5 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
+// The race values are ECDGlobalVariables, which the race screen sets and reads too.
+using CALROLINGlobalVariables = ECDGlobalVariables;
 
 public class RepairShopScript : MonoBehaviour {
 
