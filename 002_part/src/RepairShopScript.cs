@@ -35,6 +35,7 @@ public class RepairShopScript : MonoBehaviour {
 		PlayerCar2.SetActive (CALROLINGlobalVariables.playercar2);
 		PlayerCar3.SetActive (CALROLINGlobalVariables.playercar3);
         PlayerCar4.SetActive(CALROLINGlobalVariables.playercar4);
+        PlayerCar5.SetActive(CALROLINGlobalVariables.playercar5);
 		User_Cash = PlayerPrefs.GetInt ("user_cash", 0);
 	}
 
@@ -62,6 +63,17 @@ public class RepairShopScript : MonoBehaviour {
 			// Only the roll is zeroed. Pitch and heading are kept.
 			DemagePlayerCar.transform.eulerAngles = new Vector3 (DemagePlayerCar.transform.eulerAngles.x, DemagePlayerCar.transform.eulerAngles.y, 0);
 			CALROLINGlobalVariables.isVechileinRepairShop=true;
+		}
+
+		// The Repair button brings the car back to where it was, repaired: the crash count is the
+		// damage that the race keeps.
+		if (CALROLINGlobalVariables.RepairVechile) {
+			CALROLINGlobalVariables.RepairVechile=false;
+			DemagePlayerCar.transform.position = CALROLINGlobalVariables.PlayerCarPosition;
+			DemagePlayerCar.GetComponent<Rigidbody>().isKinematic = false;
+			RepairShopCamera.enabled=false;
+			CALROLINGlobalVariables.isVechileinRepairShop=false;
+			CALROLINGlobalVariables.TotalCrashes=0;
 		}
 		
 		// While paused, neither branch runs, so the buttons keep their current state.
