@@ -10,6 +10,7 @@ public class NetworkTests : Scene
 	{
 		Boot("NetworkTest", "pref QualitySetting 3", "pref mute 1", "set MPGlobalVariables.isRaceEnded true", "set MPGlobalVariables.YouWon true");
 		Time.timeScale = 0;
+		AudioListener.volume = 0;
 		Run("frames 1");
 		Assert.False(MPGlobalVariables.isRaceEnded || MPGlobalVariables.YouWon || MPGlobalVariables.YouLose);
 		Assert.False(Active("Image_YouWon") || Active("Image_YouLose"));
