@@ -56,7 +56,7 @@ public static partial class Host
 					Console.WriteLine("no script in this scene has " + words[1]);
 					break;
 				}
-				script.GetType().GetMethod(words[1], Type.EmptyTypes).Invoke(script, BindingFlags.DoNotWrapExceptions, null, null, null);
+				Engine.Send(script, words[1]);
 				Engine.Frame();
 				break;
 			case "key":
