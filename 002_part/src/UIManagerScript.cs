@@ -118,7 +118,7 @@ public class UIManagerScript : MonoBehaviour {
 		else 
 		{
 			Time.timeScale = 0;
-			RespawnButton.SetActive (true);
+			RespawnButton.SetActive (false);
 		}
 			
 	}

@@ -70,7 +70,8 @@ public class UIManagerShopScript : MonoBehaviour {
 
 	//при нажатии на Эск переходим на предыдущую сцену
 	void Update () {
-		if (Input.GetKeyUp (KeyCode.Escape)) {
+		// A load already under way is left to finish, so Escape starts no second one.
+		if (Input.GetKeyUp (KeyCode.Escape) && ao == null) {
 				audio.PlayOneShot (Sound_Click, 1F);
 				ao = Application.LoadLevelAsync ("Menu");		
 		}
@@ -97,11 +98,12 @@ public class UIManagerShopScript : MonoBehaviour {
 		//работа кнопок "просмотр машин"
 		if (car [4]) {
 				// The chain tests only the two ends. On the last car only next is hidden, and on
-				// the first car only previous is hidden. Any middle car shows both buttons.
+				// the first car only previous is hidden. Any middle car shows both buttons; while a
+				// load runs they are left as they are, so function_play's hiding holds.
 				next_button.gameObject.SetActive (false);	
 		} else if (car [0]) {
 				previous_button.gameObject.SetActive (false);	
-		} else {
+		} else if (ao == null) {
 				next_button.gameObject.SetActive (true);
 				previous_button.gameObject.SetActive (true);		
 		}
