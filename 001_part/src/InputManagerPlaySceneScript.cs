@@ -138,7 +138,7 @@ public class InputManagerPlaySceneScript : MonoBehaviour
                 ECDGlobalVariables.TotalCrashes = 0;
                 int num = PlayerPrefs.GetInt("Cash", 0);
                 flag = false;
-                PlayerPrefs.SetInt("Cash", num + Mathf.CeilToInt((float)(ECDGlobalVariables.User_Score / 4)));
+                PlayerPrefs.SetInt("Cash", num + Mathf.CeilToInt(ECDGlobalVariables.User_Score / 4));
                 show_admob_banner();
             }
         }

@@ -15,7 +15,7 @@ public class RotateScript : MonoBehaviour
     /// <summary>
     /// Covers the whole screen as measured at Start; a later change in resolution is not picked up.
     /// </summary>
-    public virtual void Start() => rotationRect = new Rect((float)(Screen.width * 0), (float)(Screen.height * 0), Screen.width, Screen.height);
+    public virtual void Start() => rotationRect = new Rect(Screen.width * 0, Screen.height * 0, Screen.width, Screen.height);
 
     public virtual void Update()
     {
@@ -37,6 +37,6 @@ public class RotateScript : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        GUI.Label(new Rect((float)(Screen.width * 0), (float)(Screen.height * 0), Screen.width, Screen.height), RuntimeServices.op_Addition("dfsk ", touchDeltaPosition));
+        GUI.Label(new Rect(Screen.width * 0, Screen.height * 0, Screen.width, Screen.height), RuntimeServices.op_Addition("dfsk ", touchDeltaPosition));
     }
 }

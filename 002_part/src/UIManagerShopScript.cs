@@ -35,7 +35,7 @@ public class UIManagerShopScript : MonoBehaviour {
 				//настройка качества изображения
 				QualitySettings.SetQualityLevel(PlayerPrefs.GetInt ("GFXQuality", 0), true);
 				//настройка звука
-				audio.volume = (float)PlayerPrefs.GetInt ("mute", 0);
+				audio.volume = PlayerPrefs.GetInt ("mute", 0);
 				//массив ИД идентификаторов машин
 				car = new bool[5];
 				// Index 0 starts selected and is saved as owned below, so the first car never
