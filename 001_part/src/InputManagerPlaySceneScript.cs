@@ -192,10 +192,8 @@ public class InputManagerPlaySceneScript : MonoBehaviour
 
     public virtual void Camera_Switch()
     {
-        // This local shadows the field, so switching cameras never changes the game-over flag.
-        bool flag = true;
         ECDGlobalVariables.CameraAutoChanged = false;
-        if (Camera_Main.GetComponent<Camera>().enabled == flag)
+        if (Camera_Main.GetComponent<Camera>().enabled)
         {
             Camera_Main.GetComponent<Camera>().enabled = false;
             GameObject.FindGameObjectWithTag("PlayerCar").transform.FindChild("Camera_DriverView").gameObject.SetActive(true);

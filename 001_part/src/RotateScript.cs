@@ -27,9 +27,7 @@ public class RotateScript : MonoBehaviour
                 print(touchDeltaPosition);
                 // One pixel of drag moves one world unit. For example, a 10 px drag up raises y by
                 // 10, and a 10 px drag right adds 10 to the orthographic size.
-                float y = transform.position.y + touchDeltaPosition.y;
-                Vector3 position = transform.position;
-                transform.position = (position = new Vector3(position.x, y, position.z));
+                transform.position = new Vector3(transform.position.x, transform.position.y + touchDeltaPosition.y, transform.position.z);
                 CameraMain.orthographicSize = CameraMain.orthographicSize + touchDeltaPosition.x;
             }
         }
