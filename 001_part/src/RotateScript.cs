@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using System.Runtime.CompilerServices;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class RotateScript : MonoBehaviour
@@ -35,6 +33,6 @@ public class RotateScript : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        GUI.Label(new Rect(Screen.width * 0, Screen.height * 0, Screen.width, Screen.height), RuntimeServices.op_Addition("dfsk ", touchDeltaPosition));
+        GUI.Label(new Rect(Screen.width * 0, Screen.height * 0, Screen.width, Screen.height), "dfsk " + touchDeltaPosition);
     }
 }

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using System.Runtime.CompilerServices;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class Score_Script : MonoBehaviour
