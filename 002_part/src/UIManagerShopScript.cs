@@ -27,7 +27,7 @@ public class UIManagerShopScript : MonoBehaviour {
 	public Text Text_Acceleration;
 	public Text Text_Steering;
 	public Text Text_Brake;
-	private bool isd = true;
+	private bool isAdDue = true;
 
 	//---------------
 	//установка начальных значений
@@ -88,11 +88,11 @@ public class UIManagerShopScript : MonoBehaviour {
 						Text_Loading.text = "Loading " + Mathf.FloorToInt (ao.progress * 100).ToString () + "%";
 				}
 		}
-		// isd makes this run once, on the first frame after five seconds in the scene.
-		if ((Time.timeSinceLevelLoad > 5.0f) && (isd)) {
+		// isAdDue makes this run once, on the first frame after five seconds in the scene.
+		if ((Time.timeSinceLevelLoad > 5.0f) && (isAdDue)) {
 
 				Debug.Log ("add shoud be shown");
-				isd = false;
+				isAdDue = false;
 		}
 		
 		//работа кнопок "просмотр машин"
