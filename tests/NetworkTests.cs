@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The multiplayer race screen in NetworkTest (jobs 17 to 19) and its minimap's RotateScript (22).</summary>
+/// <summary>The multiplayer race screen in NetworkTest and its minimap's RotateScript.</summary>
 public class NetworkTests : Scene
 {
 	[Fact]

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The race screen in ECDPlayScene (jobs 1 to 7), its opponent spawner and rotor (20, 21).</summary>
+/// <summary>The race screen in ECDPlayScene, its opponent spawner and rotor.</summary>
 public class RaceTests : Scene
 {
 	static readonly string[] Controls = { "Pause_Button", "Repair_Shop_Button", "Camera_Button", "ReSpawn_Button", "RaceButton", "ReverseButton", "BrakeButton", "Text_Speed" };

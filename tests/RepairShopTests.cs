@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The repair shop in ECDPlayScene (jobs 8 to 11).</summary>
+/// <summary>The repair shop in ECDPlayScene.</summary>
 public class RepairShopTests : Scene
 {
 	[Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The car shop (jobs 12 to 16).</summary>
+/// <summary>The car shop.</summary>
 public class ShopTests : Scene
 {
 	static string Text(string name) => Obj(name).GetComponent<Text>().text;
