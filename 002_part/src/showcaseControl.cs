@@ -3,12 +3,12 @@ using UnityEngine;
 public class showcaseControl : MonoBehaviour {
 //скрипт вращения выставки
 public float rotationSpeed;
-private float aboutY;
-Texture[] secondTextures;
 /// <summary>
 /// aboutY drops 100 per second. Below minus 2.4 screen widths it jumps to the screen height; with a
 /// width of 1000 that is below -2400.
 /// </summary>
+private float aboutY;
+Texture[] secondTextures;
 public float distanceCurrent=1;
 //при старте
 void Start () {
@@ -29,8 +29,6 @@ void Update () {
 	//если aboutY больше высоты экрана
 	if(aboutY>Screen.height)
 	{
-		// rotationSpeed is set to 4 after each rotation, so any other value applies only to the
-		// first frame.
 		aboutY=Screen.height;
 	}
 	//если игрок касается экрана
@@ -47,6 +45,8 @@ void Update () {
 		//вращаем объект
 		transform.Rotate(0,rotationSpeed*Time.deltaTime,0);
 		//скорость равна 4
+		// rotationSpeed is set to 4 after each rotation, so any other value applies only to the
+		// first frame.
 		rotationSpeed=4;
 }
 //------------
